@@ -1,0 +1,11 @@
+using Obsalin.Shared;
+
+namespace Obsalin
+{
+    public class DataList
+    {
+        public string Name { get; set; }
+        public string Url { get; set; }
+        public string Location { get; set; }
+    }
+}

@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Sunny.UI;
+
+namespace Obsalin;
+
+public partial class FrmBgnekretnineNetSetting : UIEditForm
+{
+    private AppSession Session;
+
+    private bool SdhInit;
+
+    private IContainer? components;
+
+    private UITabControl Tab1;
+
+    private TabPage TabOptions;
+
+    private TabPage TabFilters;
+
+    private UITextBox FilterUrls;
+
+    private UILabel LblFilterUrls;
+
+    private UILabel LblSecond1;
+
+    private UITextBox IntervalListMin;
+
+    private UILabel LblIntervalList;
+
+    private UILabel uiLabel11;
+
+    private UITextBox IntervalListMax;
+
+    private UILabel uiLabel7;
+
+    private UITextBox IntervalNextPageMax;
+
+    private UILabel LblSecond2;
+
+    private UITextBox IntervalNextPageMin;
+
+    private UILabel LblIntervalNextPage;
+
+    private UILabel uiLabel1;
+
+    private UITextBox IntervalDetailMax;
+
+    private UILabel LblSecond3;
+
+    private UITextBox IntervalDetailMin;
+
+    private UILabel LblIntervalDetail;
+
+    private UISymbolButton BtnReset;
+
+    private UITextBox Password;
+
+    private UILabel LblPassword;
+
+    private UITextBox Username;
+
+    private UILabel LblUsername;
+
+    private UILabel LblLogin;
+
+    private UILabel LblInterval;
+
+    private UILabel LblOptions;
+
+    private UICheckBox IsSaveOnlyHasPhone;
+
+    private UILabel FilterPhoneInitialInfo;
+
+    private UITextBox FilterPhoneInitial;
+
+    private UILabel LblPhoneFormat;
+
+    private UILabel LblFilterPhoneInitial;
+
+    private UIComboBox PhoneFormat;
+
+    public FrmBgnekretnineNetSetting(AppSession session)
+    {
+        SdhInit = false;
+        components = null;
+        InitializeComponent();
+        Session = session;
+        TabOptions.BackColor = BackColor;
+        TabFilters.BackColor = BackColor;
+        App.TranslateForms.Add(this);
+        TranslateForm();
+    }
+
+    private void PhoneFormat_SelectedIndexChanged(object sender, EventArgs e)
+    {
+        Session.Cfg.PhoneFormat = PhoneFormat.Text;
+        if (SdhInit) SetFilterPhoneInitial();
+    }
+
+    private void FrmInstagramSetting_Load(object sender, EventArgs e)
+    {
+        SetCfg(Session.Cfg);
+        SdhInit = true;
+        SetFilterPhoneInitial();
+    }
+
+    private void BtnReset_Click(object sender, EventArgs e)
+    {
+        AppSettings cfg = new AppSettings();
+        SetCfg(cfg);
+    }
+
+    private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e)
+    {
+        Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
+    }
+
+    private void btnOK_Click(object sender, EventArgs e)
+    {
+        int line = 0;
+        try
+        {
+            Session.Cfg.PhoneFormat = PhoneFormat.Text;
+            Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
+            line = 2;
+            if (IntervalListMin.Text == "")
+            {
+                IntervalListMin.Text = "5";
+            }
+
+            if (IntervalListMax.Text == "")
+            {
+                IntervalListMax.Text = "20";
+            }
+
+            if (IntervalNextPageMin.Text == "")
+            {
+                IntervalNextPageMin.Text = "2";
+            }
+
+            if (IntervalNextPageMax.Text == "")
+            {
+                IntervalNextPageMax.Text = "10";
+            }
+
+            if (IntervalDetailMin.Text == "")
+            {
+                IntervalDetailMin.Text = "3";
+            }
+
+            if (IntervalDetailMax.Text == "")
+            {
+                IntervalDetailMax.Text = "15";
+            }
+
+            if (StringHelper.Right(FilterUrls.Text, 1) == ",")
+            {
+                FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
+            }
+
+            line = 3;
+            Session.Cfg.Username = Username.Text;
+            Session.Cfg.Password = Password.Text.EncryptRSA("");
+            Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
+            Session.Cfg.IntervalListMin = Convert.ToInt32(IntervalListMin.Text);
+            Session.Cfg.IntervalListMax = Convert.ToInt32(IntervalListMax.Text);
+            Session.Cfg.IntervalNextPageMin = Convert.ToInt32(IntervalNextPageMin.Text);
+            Session.Cfg.IntervalNextPageMax = Convert.ToInt32(IntervalNextPageMax.Text);
+            Session.Cfg.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
+            Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
+            Session.Cfg.FilterUrls = FilterUrls.Text;
+            Session.LastUpdate = DateTime.Now;
+        }
+        catch (Exception ex)
+        {
+            App.Debug($"[btnOK_Click.{line}] init " + ex.Message, "FrmBgnekretnineNetSetting");
+        }
+    }
+
+    private void FilterPhoneInitial_TextChanged(object sender, EventArgs e)
+    {
+        if (SdhInit) SetFilterPhoneInitial();
+    }
+
+    public void SetCfg(AppSettings cfg)
+    {
+        Username.Text = cfg.Username;
+        Password.Text = "";
+        FilterPhoneInitial.Text = cfg.FilterPhoneInitial;
+        PhoneFormat.SelectedIndex = PhoneFormat.FindStringExact(cfg.PhoneFormat);
+        if (!string.IsNullOrEmpty(cfg.Password))
+        {
+            Password.Text = cfg.Password.DecryptRSA("");
+        }
+
+        IsSaveOnlyHasPhone.Checked = cfg.IsSaveOnlyHasPhone;
+        IntervalListMin.Text = cfg.IntervalListMin.ToString();
+        IntervalListMax.Text = cfg.IntervalListMax.ToString();
+        IntervalNextPageMin.Text = cfg.IntervalNextPageMin.ToString();
+        IntervalNextPageMax.Text = cfg.IntervalNextPageMax.ToString();
+        IntervalDetailMin.Text = cfg.IntervalDetailMin.ToString();
+        IntervalDetailMax.Text = cfg.IntervalDetailMax.ToString();
+        FilterUrls.Text = cfg.FilterUrls;
+    }
+
+    public void TranslateForm()
+    {
+        CT current = BaseConfig<CT>.Current;
+        Text = current.Options;
+        TabOptions.Text = current.Options;
+        TabFilters.Text = current.Filters;
+        LblLogin.Text = current.Login;
+        LblUsername.Text = current.Username;
+        LblPassword.Text = current.Password;
+        LblOptions.Text = current.Options;
+        IsSaveOnlyHasPhone.Text = current.IsSaveOnlyHasPhone;
+        LblInterval.Text = current.Interval;
+        LblIntervalList.Text = current.GetDetail;
+        LblIntervalNextPage.Text = current.NextPage;
+        LblIntervalDetail.Text = current.GetDetail;
+        LblSecond1.Text = current.Seconds;
+        LblSecond2.Text = current.Seconds;
+        LblSecond3.Text = current.Seconds;
+        LblFilterUrls.Text = current.FilterBlockedUrls;
+        BtnReset.Text = current.ResetDefault;
+    }
+
+    public void SetFilterPhoneInitial()
+    {
+        string text = "格式 = 下面三个代码链接  中间需要用 · 隔开\r\n+386 · +385 · +43";
+        try
+        {
+            FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace(" ", "");
+            Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
+            if (!string.IsNullOrEmpty(PhoneFormat.Text) && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
+            {
+                string text2 = PhoneFormat.Text;
+                string start = "[";
+                string text3 = StringHelper.GetBetween(text2, start, "]");
+                if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
+                {
+                    string text4 = FilterPhoneInitial.Text;
+                    string separator = "·";
+                    string[] array = text4.Split(separator, StringSplitOptions.None);
+                    List<string> list = new List<string>();
+                    string[] array2 = array;
+                    foreach (string text5 in array2)
+                    {
+                        list.Add(text3 + text5 + "]");
+                    }
+
+                    text = string.Join("·", list);
+                }
+            }
+        }
+        catch (Exception ex)
+        {
+            App.Debug("初始化电话号码格式时出现错误" + ex.Message, "FrmBgnekretnineNetSetting");
+        }
+
+        FilterPhoneInitialInfo.Text = text + "\r\n" + BaseConfig<CT>.Current.PhoneInitial;
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && components != null)
+        {
+            components.Dispose();
+        }
+
+        base.Dispose(disposing);
+    }
+}
