@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Web.WebView2.Core;
-using Obsalin.Dialog;
-using Obsalin.Scrape;
 using Obsalin.Shared;
 using Obsalin.Web;
 using Newtonsoft.Json;
@@ -28,7 +26,7 @@ namespace Obsalin
         BtnExportToExcel.Visible = false;
         Session.IsProcessing = true;
         Session.IsStopScroll = true;
-        BtnProses.Text = Locale.Current.Stop;
+        BtnProses.Text = CT.Current.Stop;
         BtnProses.Enabled = true;
         timerSaveSetting.Enabled = true;
         timerSaveToDb.Enabled = true;
@@ -51,7 +49,7 @@ namespace Obsalin
       }
     }
 
-    private void StartScrape()
+    private void StopScrape()
     {
       Session.IsStopScroll = true;
       Session.IsProcessing = false;
@@ -66,7 +64,7 @@ namespace Obsalin
       BtnOtherOptions.Enabled = true;
       BtnActions.Enabled = true;
 
-      BtnProses.Text = Locale.Current.Start;
+      BtnProses.Text = CT.Current.Start;
       BtnProses.Enabled = true;
       Progres.Visible = false;
       BtnExportToExcel.Visible = Result.Datas.Count > 0;

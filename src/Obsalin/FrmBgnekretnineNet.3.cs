@@ -6,7 +6,7 @@ namespace Obsalin
     public partial class FrmBgnekretnineNet : FrmWithCallBack
     {
         #region Start Session
-        private async void Start()
+        internal async void Start()
         {
             // Enable buttons
             BtnProses.Enabled = true;

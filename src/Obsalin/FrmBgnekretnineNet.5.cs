@@ -7,9 +7,6 @@ using AngleSharp.Html.Dom;
 using AngleSharp.Html.Parser;
 using Microsoft.Web.WebView2.Core;
 using Newtonsoft.Json;
-using Obsalin.DAL;
-using Serenity.IO;
-using static Obsalin.DAL.AppTypings;
 
 // ReSharper disable LocalizableElement
 

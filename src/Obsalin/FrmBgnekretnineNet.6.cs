@@ -1,12 +1,11 @@
 using AngleSharp.Dom;
 using AngleSharp;
-using SunnyUI;
+using Sunny.UI;
 using System.Windows.Forms;
 using System;
 using System.Linq;
 using Newtonsoft.Json;
 using Obsalin.Shared;
-using Event = Obsalin.Shared.Event;
 
 namespace Obsalin
 {
@@ -77,6 +76,8 @@ namespace Obsalin
 
                 lastProcess = 6;
                 await Browser.InitDriver("");
+                btnStart_Click(this, EventArgs.Empty);
+                StartDelay.Enabled = true;
             }
             catch (Exception ex)
             {

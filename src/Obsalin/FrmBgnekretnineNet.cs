@@ -12,7 +12,6 @@ using System.Net.Http.Headers;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Z.ExtensionMethods;
 namespace Obsalin
 {
     public partial class FrmBgnekretnineNet : FrmWithCallBack
@@ -231,6 +230,7 @@ namespace Obsalin
         {
             string RESULT = null;
             await this.WaitWhileBusy("GetDetail");
+            UpdateProgres();
             string json = null;
             json = (string)await this.BrowserExecuteScriptWhatsoeverAsync(MainJsCode);
             string NEXT_PAGE_SELECTOR = null;

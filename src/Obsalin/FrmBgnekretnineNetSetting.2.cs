@@ -1,7 +1,5 @@
 using Obsalin.Shared;
-using Serenity.Services;
 using System.Windows.Forms;
-using Z.ExtensionMethods;
 
 using Microsoft.Web.WebView2.Core;
 using Newtonsoft.Json;
