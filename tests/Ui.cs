@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -21,23 +22,35 @@ namespace Tests
         {
             var site = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/site");
             Environment.SetEnvironmentVariable("BGNEKRETNINE_SITE", Path.GetFullPath(site));
+            var thread = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                foreach (var test in work.GetConsumingEnumerable()) test();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
         }
+
+        // Mono's WinForms posts every await's continuation to the first thread that used it, so all tests share one.
+        private static readonly BlockingCollection<Action> work = new();
 
         public static void Run(Action<Ui> body)
         {
             Exception error = null;
-            var thread = new Thread(() =>
+            using var done = new ManualResetEventSlim();
+            work.Add(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                Application.ThreadException += (s, e) => error ??= e.Exception;
                 var ui = new Ui();
+                Application.ThreadException += (s, e) => error ??= e.Exception;
                 try { body(ui); }
                 catch (Exception ex) { error = ex; }
-                finally { foreach (var form in ui.opened) form.Dispose(); }
+                finally
+                {
+                    foreach (var form in ui.opened) form.Dispose();
+                    done.Set();
+                }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            done.Wait();
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 

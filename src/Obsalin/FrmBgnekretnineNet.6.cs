@@ -76,6 +76,7 @@ namespace Obsalin
 
                 lastProcess = 6;
                 await Browser.InitDriver("");
+                this.BtnProses.Enabled = true;
                 btnStart_Click(this, EventArgs.Empty);
                 StartDelay.Enabled = true;
             }
