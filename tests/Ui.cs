@@ -67,10 +67,10 @@ namespace Tests
         }
 
         /// <summary>A started plug-in whose account has one list, with no waits between pages.</summary>
-        public FrmBgnekretnineNet Started(HostMenu host = null)
+        public FrmBgnekretnineNet Started()
         {
             var account = NewAccount();
-            host ??= new HostMenu();
+            var host = new HostMenu();
             host.AddList(account, "Leads");
             var form = Start(account, host).FrmPlugin;
             form.Session.Cfg.IntervalListMin = 0;
