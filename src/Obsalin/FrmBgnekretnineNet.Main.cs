@@ -20,6 +20,7 @@ namespace Obsalin
         internal bool IsLastSessionNotCompleted;
         internal readonly HardWork HardWork = new();
         private readonly HashSet<Lead> savedToDb = new();
+        private bool isScrolling;
 
         internal string ToolName => "Bgnekretnine";
         private string UrlUtama => "https://600subotica.rs/bgnekretnine/sr/";

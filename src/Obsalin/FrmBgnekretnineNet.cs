@@ -42,10 +42,12 @@ namespace Obsalin
         /// <summary>
         /// Loops until a break: it stops only when the pagination block is found and is either a
         /// final "preview" page or empty. If the block is not found at all, it clicks onward and
-        /// collects again.
+        /// collects again. Only one loop runs at a time.
         /// </summary>
         public async void ScrollAndNextPage()
         {
+            if (isScrolling) return;
+            isScrolling = true;
             string NEXT_PAGE_SELECTOR = null;
             do
             {
@@ -80,7 +82,8 @@ namespace Obsalin
                 }
                 this.ClickElementWhenExists("https://600subotica.rs/bgnekretnine/sr/estates?bath=&bd=&condition=&date=&garage=&n_pages=1&pg=next&pg_lmt=9&pool=&purpose=0&rent=&s_item_id=0&s_item_lmt=9&s_item_price_to=0&sq=&surface_from=&surface_to=&type=0");
                 HardWork.Items.Clear();
-                await this.GetList();
+                try { await this.GetList(); }
+                catch (Exception ex) { AddLog(ex.Message, "ScrollAndNextPage", true); break; }
                 // This is preset before the lookup. If the lookup leaves the ref untouched, the
                 // string is not empty and the check below still passes.
                 NEXT_PAGE_SELECTOR = "._callLoad";
@@ -95,6 +98,7 @@ namespace Obsalin
                 }
 
             } while (true);
+            isScrolling = false;
         }
         public async Task GetList()
         {
@@ -181,7 +185,8 @@ namespace Obsalin
                             this.ClickElement("document.querySelector('.nav-pagination li:last-child').classList.remove('active');", $"Goto next page (PAGE_SECRET)");
                             this.ClickElement($"document.querySelector('.nav-pagination li:last-child a').click();", $"Goto next page");
                             // This is not awaited because ScrollAndNextPage is async void, so
-                            // GetList can finish while the next page is being handled.
+                            // GetList can finish while the next page is being handled. When the
+                            // loop already runs, it goes on with the next page and none is added.
                             this.ScrollAndNextPage();
                             break;
                         case "EMPTY":
@@ -210,9 +215,9 @@ namespace Obsalin
             catch (Exception ex)
             {
                 string NEXT_PAGE_SELECTOR = null;
-                // Without a pagination block the error is rethrown with only the original message
-                // kept.
-                if (!Useful.TryToFindElement(this, ".nav-pagination", "outerhtml", ref NEXT_PAGE_SELECTOR)) throw new Exception($"System Error: {ex.Message}");
+                // Without a pagination block the error is rethrown around the original one.
+                if (!Useful.TryToFindElement(this, ".nav-pagination", "outerhtml", ref NEXT_PAGE_SELECTOR)) throw new Exception($"System Error: {ex.Message}", ex);
+                AddLog(ex.Message, "GetList", true);
                 if (!string.IsNullOrEmpty(NEXT_PAGE_SELECTOR))
                 {
                     if (NEXT_PAGE_SELECTOR.Contains("preview"))
