@@ -19,6 +19,9 @@ namespace Tests
             Assert.False(form.Category.Enabled);
             Assert.Equal(new[] { "101", "102", "103", "104", "105" }, form.Result.Datas.Select(l => l.Url.Split('/').Last()).OrderBy(u => u));
             Assert.Equal("Subotica, Palić", form.Result.Datas.Single(l => l.Url.EndsWith("102")).Location);
+            Ui.Until(() => form.Log.Datas.Any(l => l.Message == "Selesai"));
+            Ui.Pump(1500);
+            Assert.Single(form.Log.Datas, l => l.Message == "Selesai");
 
             form.BtnProses.PerformClick();
             Assert.False(form.Session.IsProcessing);
@@ -33,7 +36,7 @@ namespace Tests
         });
 
         [Fact]
-        public void StartWithNoListCheckedWarnsAndStartsNothing() => Ui.Run(ui =>
+        public void StartWithNoListCheckedOrABadLimitStartsNothing() => Ui.Run(ui =>
         {
             var form = ui.Started();
             string warned = null;
@@ -43,6 +46,12 @@ namespace Tests
             Assert.False(form.Session.IsProcessing);
             Assert.True(form.Category.Enabled);
             Assert.Equal("Start", form.BtnProses.Text);
+
+            form.SaveToList.Nodes[0].Checked = true;
+            form.LimitResults.Text = "ten";
+            form.BtnProses.PerformClick();
+            Assert.True(form.BtnProses.Enabled);
+            Assert.False(form.Session.IsProcessing);
         });
 
         [Fact]

@@ -70,7 +70,7 @@ namespace Obsalin
                 lastProcess = 5;
                 this.timerSaveSetting.Enabled = true;
                 this.timerSaveToDb.Enabled = true;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
 
                 SaveSession(false);
 
@@ -83,6 +83,7 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(lastProcess + "\n" + ex.Message, "ERROR Btn Click", true);
+                StopScrape();
             }
         }
     }
