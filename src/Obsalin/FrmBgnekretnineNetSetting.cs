@@ -172,7 +172,7 @@ public partial class FrmBgnekretnineNetSetting : UIEditForm
             Session.Cfg.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
             Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
             Session.Cfg.FilterUrls = FilterUrls.Text;
-            Session.LastUpdate = DateTime.Now;
+            Session.LastUpdate = DateTime.UtcNow;
         }
         catch (Exception ex)
         {
@@ -218,7 +218,7 @@ public partial class FrmBgnekretnineNetSetting : UIEditForm
         LblOptions.Text = current.Options;
         IsSaveOnlyHasPhone.Text = current.IsSaveOnlyHasPhone;
         LblInterval.Text = current.Interval;
-        LblIntervalList.Text = current.GetDetail;
+        LblIntervalList.Text = current.GetList;
         LblIntervalNextPage.Text = current.NextPage;
         LblIntervalDetail.Text = current.GetDetail;
         LblSecond1.Text = current.Seconds;
