@@ -120,7 +120,7 @@ namespace Obsalin
         }
 
         /// <summary>Ends the run and lets the driver go.</summary>
-        private void Dispoes()
+        private void StopAndDisposeDriver()
         {
             Driver?.DisposeAsync();
             StopScrape();

@@ -199,7 +199,7 @@ namespace Obsalin
                             else
                             {
                                 this.BtnOtherOptions.Visible = false;
-                                this.Dispoes();
+                                this.StopAndDisposeDriver();
                                 this.ExecuteScript(ExitApp, () =>
                                 {
                                     this._(() =>
@@ -226,7 +226,7 @@ namespace Obsalin
                     }
                     else
                     {
-                        Dispoes();
+                        StopAndDisposeDriver();
                     }
                 }
             }

@@ -55,7 +55,7 @@ public partial class FrmBgnekretnineNetSetting
         ClientSize = new Size(486, 384);
         Name = "FrmBgnekretnineNetSetting";
 
-        Load += FrmInstagramSetting_Load;
+        Load += FrmBgnekretnineNetSetting_Load;
         ButtonOkClick += btnOK_Click;
         BtnReset.Click += BtnReset_Click;
         PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;

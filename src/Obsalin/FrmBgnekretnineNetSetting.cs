@@ -100,7 +100,7 @@ public partial class FrmBgnekretnineNetSetting : UIEditForm
         if (SdhInit) SetFilterPhoneInitial();
     }
 
-    private void FrmInstagramSetting_Load(object sender, EventArgs e)
+    private void FrmBgnekretnineNetSetting_Load(object sender, EventArgs e)
     {
         SetCfg(Session.Cfg);
         SdhInit = true;
