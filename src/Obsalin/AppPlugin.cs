@@ -15,16 +15,14 @@ namespace Obsalin
 		{
 			this.Account = account;
 			// The plugin form must exist first because the template is built around it.
-			this.FrmPlugin = new FrmBgnekretnineNet(account, (dynamic)frmMenu);
-			this.FrmTemplate = new FrmTemplate(account, (dynamic)frmMenu, this.FrmPlugin);
+			this.FrmPlugin = new FrmBgnekretnineNet(account, frmMenu);
+			this.FrmTemplate = new FrmTemplate(account, frmMenu, this.FrmPlugin);
 		}
 
 		public string Name()
 		{
-			string text = this.Account.Code;
 			// The name joins the account code, this separator and the account id.
-			string text2 = global::Module1.SERT("⪑", 409086652);
-			return text + text2 + this.Account.Id.ToString();
+			return this.Account.Code + global::Module1.SERT("⪑", 409086652) + this.Account.Id.ToString();
 		}
 
 		public FrmTemplate PluginForm()

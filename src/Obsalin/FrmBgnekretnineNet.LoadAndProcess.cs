@@ -66,9 +66,8 @@ namespace Obsalin
 
                 debugInt = 7;
                 await GetList();
-                int targetCount = Session.Targets.Count;
                 debugInt = 8;
-                if (targetCount > 0)
+                if (Session.Targets.Count > 0)
                 {
                     if (Session.IsProcessing == false) return;
                     GetDetail();

@@ -19,9 +19,9 @@ namespace Obsalin
             try
             {
                 chek = 1;
-                Session.Category = (string)Category.Text;
+                Session.Category = Category.Text;
                 chek = 2;
-                string categoryId = GetCategoryId((string)Session.Category);
+                string categoryId = GetCategoryId(Session.Category);
                 chek = 3;
                 string url = UrlUtama + "svi-oglasi/grad/" + categoryId;
                 chek = 4;

@@ -123,9 +123,8 @@ namespace Obsalin
                 }
                 HardWork.NamedMeasurements["CollectionBySearch"] = true;
                 SetProps("window.__", "scrape_list_properties", this.PageSource);
-                string json = null;
                 _(() => Z.Services.Toast.ShortInfo(this, while_loading_get_data));
-                json = (string)await this.BrowserExecuteScriptWhatsoeverAsync(MainJsCode);
+                string json = (string)await this.BrowserExecuteScriptWhatsoeverAsync(MainJsCode);
                 _(() => Z.Services.Toast.ShortInfo(this, load_is_complete));
                 __(() =>
                 {
@@ -236,8 +235,7 @@ namespace Obsalin
             string RESULT = null;
             await this.WaitWhileBusy("GetDetail");
             UpdateProgres();
-            string json = null;
-            json = (string)await this.BrowserExecuteScriptWhatsoeverAsync(MainJsCode);
+            string json = (string)await this.BrowserExecuteScriptWhatsoeverAsync(MainJsCode);
             string NEXT_PAGE_SELECTOR = null;
             // RESULT is set only when a last pagination item exists. Here the li itself is
             // clicked, not its anchor.

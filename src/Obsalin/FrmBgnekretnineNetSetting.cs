@@ -109,8 +109,7 @@ public partial class FrmBgnekretnineNetSetting : UIEditForm
 
     private void BtnReset_Click(object sender, EventArgs e)
     {
-        AppSettings cfg = new AppSettings();
-        SetCfg(cfg);
+        SetCfg(new AppSettings());
     }
 
     private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e)
@@ -237,19 +236,13 @@ public partial class FrmBgnekretnineNetSetting : UIEditForm
             Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
             if (!string.IsNullOrEmpty(PhoneFormat.Text) && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
             {
-                string text2 = PhoneFormat.Text;
-                string start = "[";
-                string text3 = StringHelper.GetBetween(text2, start, "]");
+                string prefix = StringHelper.GetBetween(PhoneFormat.Text, "[", "]");
                 if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                 {
-                    string text4 = FilterPhoneInitial.Text;
-                    string separator = "·";
-                    string[] array = text4.Split(separator, StringSplitOptions.None);
                     List<string> list = new List<string>();
-                    string[] array2 = array;
-                    foreach (string text5 in array2)
+                    foreach (string initial in FilterPhoneInitial.Text.Split("·", StringSplitOptions.None))
                     {
-                        list.Add(text3 + text5 + "]");
+                        list.Add(prefix + initial + "]");
                     }
 
                     text = string.Join("·", list);
