@@ -42,6 +42,18 @@ namespace Tests
             {
                 var ui = new Ui();
                 Application.ThreadException += (s, e) => error ??= e.Exception;
+                // A dialog no test expects (the browser gone, say) would block the test for good: close it and fail.
+                var deadline = DateTime.Now.AddMinutes(2);
+                using var watchdog = new System.Windows.Forms.Timer { Interval = 1000, Enabled = true };
+                watchdog.Tick += (s, e) =>
+                {
+                    if (DateTime.Now < deadline) return;
+                    foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        error ??= new TimeoutException("dialog left open: " + dialog.Text);
+                        dialog.Close();
+                    }
+                };
                 try { body(ui); }
                 catch (Exception ex) { error = ex; }
                 finally
