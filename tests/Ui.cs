@@ -55,7 +55,7 @@ namespace Tests
                     }
                 };
                 try { body(ui); }
-                catch (Exception ex) { error = ex; }
+                catch (Exception ex) { error ??= ex; }
                 finally
                 {
                     foreach (var form in ui.opened) form.Dispose();
